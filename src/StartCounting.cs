@@ -10,8 +10,7 @@ public class StartCounting : MonoBehaviour {
 
 	void Start () 
 	{
-		// Holds both cars still until the countdown ends. Only gameManager.go is set back to true
-		// here.
+		// Holds both cars still until the countdown ends.
 		gameManager.go=false;
 		PlayerCar_Script.go=false;
 		timeMesh = GetComponent<GUIText>();
@@ -24,6 +23,7 @@ public class StartCounting : MonoBehaviour {
 		{
 			isGo=true;
 			gameManager.go =true;
+			PlayerCar_Script.go=true;
 			if(timeMesh.active)
 			{
 				timeMesh.text="GO!";

@@ -34,8 +34,8 @@ public class carSelect : MonoBehaviour {
 		currentNum =1;
 		currentCar = "car2";
 		Time.timeScale=1;
-		// The swipe detector is set up for Left, and detectedSwipe also handles Right.
-		UISwipeDetector s = UISwipeDetector.create( new Rect( 0, 0, Screen.width, Screen.height ), SwipeDirection.Left );
+		// The swipe detector is set up for Left and Right, both of which detectedSwipe handles.
+		UISwipeDetector s = UISwipeDetector.create( new Rect( 0, 0, Screen.width, Screen.height ), SwipeDirection.Left | SwipeDirection.Right );
 		s.onSwipe += detectedSwipe;
 
 	}

@@ -14,8 +14,7 @@ public class changeSoundWithScene : MonoBehaviour {
 	
 	/// <summary>
 	/// Restores the saved mute state. "audioLis" 1 means sound on and any other stored value means
-	/// muted. With no key yet, music volume defaults to 0.7 and sound stays on, but "audioLis"
-	/// itself is not written.
+	/// muted. With no key yet, music volume defaults to 0.7 and sound is on, saved as "audioLis" 1.
 	/// </summary>
 	void Awake()
 	{
@@ -41,6 +40,7 @@ public class changeSoundWithScene : MonoBehaviour {
 		else
 		{
 			PlayerPrefs.SetFloat("music",0.7f);
+			PlayerPrefs.SetInt("audioLis",1);
 			volTexture = unmuteTexture;
 			AudioListener.pause = false;
 			isMute = false;
@@ -84,8 +84,7 @@ public class changeSoundWithScene : MonoBehaviour {
 	
 	public void playSound(string sound)
 	{
-		// Plays only when "audioLis" is exactly 1, so nothing plays until it has been set to 1.
-		// Unknown sound names are ignored.
+		// Plays only when "audioLis" is exactly 1. Unknown sound names are ignored.
 		if(PlayerPrefs.GetInt("audioLis")==1)
 		{
 			AudioSource so = playerO.GetComponent<AudioSource>(); 
