@@ -136,6 +136,7 @@ public static class Scenes
 		player.shieldObj.SetActive(false);
 		player.policePrefab = Prefab("police", "police").transform;
 		player.policeTime = 3;
+		player.accelPad = new GameObject("accelPad").AddComponent<Joystick>();
 		carCollision hits = car.AddComponent<carCollision>();
 		hits.explosion = Prefab("explosion");
 		hits.explosionSnd = Clip("explosion");
@@ -143,6 +144,7 @@ public static class Scenes
 		gun.bullet = Prefab("bullet", "fire");
 		gun.speed = 2000;
 		gun.destroyTime = 2;
+		gun.shootPad = new GameObject("shootPad").AddComponent<Joystick>();
 		new GameObject("spawnPos");
 		missile_fire launcher = new GameObject("misile").AddComponent<missile_fire>();
 		launcher.missile = Prefab("missile", "missile");

@@ -101,6 +101,24 @@ public class RuleTests : GameTest
 	}
 
 	[Fact]
+	public void OnAndroidThePadBoostsAndTheTiltSteers()
+	{
+		Open("motoRacing");
+		Application.platform = RuntimePlatform.Android;
+		Engine.Frame(0.1f, 31);
+		Transform car = Find("PlayerCar").transform;
+		Find("accelPad").GetComponent<Joystick>().fingerDown = true;
+		Engine.acceleration = new Vector3(0.2f, 0, 0);
+		Engine.Frame(0.1f, 5);
+		Assert.NotNull(Find("rocket"));
+		Assert.Equal("rocket engine", car.audio.clip.name);
+		Assert.True(car.position.x > 0.1f);
+		Find("accelPad").GetComponent<Joystick>().fingerDown = false;
+		Engine.Frame(0.1f);
+		Assert.Null(Find("rocket"));
+	}
+
+	[Fact]
 	public void GearsShiftUpAndDownWithRpm()
 	{
 		PlayerCar_Script car = WheelCar();
