@@ -30,6 +30,7 @@ namespace UnityEngine
 			GameObject source = original as GameObject ?? ((Component)original).gameObject;
 			GameObject copy = new GameObject(source.name + "(Clone)") { tag = source.tag };
 			copy.transform.position = position;
+			// components[0] is the transform, which the copy has already.
 			foreach (Component part in source.components.Skip(1))
 			{
 				copy.Add(part.Copy());
