@@ -65,8 +65,7 @@ public class Traffic : MonoBehaviour {
 			// seconds so its explosion sound can play.
 			gameObject.collider.enabled =false;
 			gameObject.renderer.enabled=false;
-			// Only the first child renderer is hidden.
-			gameObject.GetComponentInChildren<Renderer>().enabled=false;
+			foreach(Renderer part in gameObject.GetComponentsInChildren<Renderer>()) part.enabled=false;
 			Destroy(gameObject,3);
 			
 		}
@@ -77,7 +76,7 @@ public class Traffic : MonoBehaviour {
 				audio.Play();
 				gameObject.collider.enabled =false;
 				gameObject.renderer.enabled=false;
-				gameObject.GetComponentInChildren<Renderer>().enabled=false;
+				foreach(Renderer part in gameObject.GetComponentsInChildren<Renderer>()) part.enabled=false;
 				Destroy(gameObject,3);
 				GameObject exp = Instantiate(smoke,transform.position,Quaternion.identity) as GameObject;
 				Destroy(exp,3);

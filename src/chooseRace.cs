@@ -83,12 +83,12 @@ public class chooseRace : MonoBehaviour {
 		if(GUI.Button(new Rect(Screen.width / 2 - 150,Screen.height-60,300,50),string.Empty,saveNameStyle))
 		{
 			// An empty name, or the placeholder itself, is not saved; the field just shows the
-			// placeholder again.
+			// placeholder again. While the wait text shows, a name is already being saved.
 			if(playerName == string.Empty || playerName == "Enter Name")
 			{
 				playerName = "Enter Name";
 			}
-			else
+			else if(!playerName.StartsWith("Please Wait"))
 			{
 				StartCoroutine("SavingName");
 			}

@@ -65,6 +65,11 @@ public class endGame : MonoBehaviour {
 		
 		level = PlayerPrefs.GetInt("level");
 		xp = PlayerPrefs.GetFloat("xp");
+		// 100 is stored on a level-up; the new level starts again from 0.
+		if(xp>=100)
+		{
+			xp = 0;
+		}
 		if(level==1)
 		{
 			currentLevel = 4000;

@@ -31,6 +31,8 @@ public class JobTests : GameTest
 		Engine.Type("Alex");
 		Press(640, 685);
 		Assert.Equal("Alex", PlayerPrefs.GetString("PlayerName"));
+		Press(640, 685);
+		Assert.Equal("Alex", PlayerPrefs.GetString("PlayerName"));
 		var field = new List<string>();
 		for (int i = 0; i < 5; i++)
 		{

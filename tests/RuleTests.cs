@@ -62,6 +62,7 @@ public class RuleTests : GameTest
 	[InlineData(1, 0f, 2500, 1, 62f)]
 	[InlineData(3, 0f, 4000, 3, 50f)]
 	[InlineData(1, 50f, 2000, 2, 100f)]
+	[InlineData(2, 100f, 2000, 2, 33f)]
 	public void ResultsAddXpAndRaiseTheLevelAtOneHundred(int level, float xp, int score, int newLevel, float newXp)
 	{
 		PlayerPrefs.SetInt("level", level);

@@ -105,6 +105,11 @@ namespace UnityEngine
 			return GetComponent<T>() ?? children.Select(child => child.GetComponentInChildren<T>()).FirstOrDefault(part => part != null);
 		}
 
+		public T[] GetComponentsInChildren<T>() where T : Component
+		{
+			return components.OfType<T>().Concat(children.SelectMany(child => child.GetComponentsInChildren<T>())).ToArray();
+		}
+
 		public void SetActive(bool value) => active = value;
 
 		public void SetActiveRecursively(bool value)
