@@ -44,7 +44,7 @@ public class Player : MonoBehaviour {
 		
 		// Uses the saved audio setting (0 or 1) directly as the volume, so the engine is either
 		// muted or at full volume.
-		audio.volume = float.Parse(PlayerPrefs.GetInt("audioLis").ToString());
+		audio.volume = PlayerPrefs.GetInt("audioLis");
 		
 		// Movement waits out a 3 second countdown, matching the start counter.
 		if(!go)
@@ -232,7 +232,7 @@ public class Player : MonoBehaviour {
 		// The police car spawns 10 units behind the player, in the player's current lane.
 		polPos.z = transform.position.z-10;
 
-		Transform carSpawn = Instantiate(policePrefab, polPos, Quaternion.identity) as Transform;
+		Instantiate(policePrefab, polPos, Quaternion.identity);
 		int currentL = PlayerPrefs.GetInt("currentLevel");
 		// Police calls count toward progress only on levels 4, 6 and 9.
 		if(currentL == 4 || currentL == 6 || currentL==9)

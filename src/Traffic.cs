@@ -46,7 +46,7 @@ public class Traffic : MonoBehaviour {
 	}
 	void OnTriggerEnter(Collider col)
 	{
-		if(col.collider.tag == "missile")
+		if(col.tag == "missile")
 		{
 			Destroy(col.gameObject);
 			if(gameObject.CompareTag("amb") && PlayerPrefs.GetInt("currentLevel")==11)
@@ -69,7 +69,7 @@ public class Traffic : MonoBehaviour {
 			Destroy(gameObject,3);
 			
 		}
-		if(col.collider.tag == "fire")
+		if(col.tag == "fire")
 		{
 			if(bullet<1)
 			{

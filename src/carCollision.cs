@@ -34,7 +34,7 @@ public class carCollision : MonoBehaviour {
 
 	void OnTriggerEnter(Collider obj)
 	{
-		if(obj.collider.tag == "shield")
+		if(obj.tag == "shield")
 		{
 			Player.shield=true;
 			shield = true;
@@ -53,15 +53,15 @@ public class carCollision : MonoBehaviour {
 		{
 			if(!AudioListener.pause)
 			{
-				obj.gameObject.audio.audio.Play();
+				obj.gameObject.audio.Play();
 			}
 			// The coin is hidden at once but destroyed only after 2 seconds, so its sound can
 			// finish.
-			obj.gameObject.GetComponentInChildren<Renderer>().renderer.enabled=false;
+			obj.gameObject.GetComponentInChildren<Renderer>().enabled=false;
 			Destroy(obj.gameObject,2);
 			gameManager.coins++;
 		}
-		if(obj.collider.tag == "missileBonus")
+		if(obj.tag == "missileBonus")
 		{
 			GameObject.Find("misile").GetComponent<missile_fire>().gotMissile();
 			Destroy(obj.gameObject);
@@ -141,7 +141,7 @@ public class carCollision : MonoBehaviour {
 				audio.Play();
 			}
 			sleepVelocity = true;
-		GameObject exp = Instantiate(explosion,transform.position,Quaternion.identity) as GameObject;
+		Instantiate(explosion,transform.position,Quaternion.identity);
 		yield return new WaitForSeconds(4);
 		PlayerPrefs.SetInt("timerM",gameManager.timerM);
 		PlayerPrefs.SetInt("timerS",gameManager.timerS);

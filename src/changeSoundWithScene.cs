@@ -91,13 +91,13 @@ public class changeSoundWithScene : MonoBehaviour {
 			switch(sound)
 			{
 			case "swipe":
-				so.audio.clip = swipeSound;
-				so.audio.Play();
+				so.clip = swipeSound;
+				so.Play();
 				break;
 				
 			case "button":
-				so.audio.clip = buttonSound;
-				so.audio.Play();
+				so.clip = buttonSound;
+				so.Play();
 				break;
 			}
 		}

@@ -72,10 +72,9 @@ public class chooseRace : MonoBehaviour {
 		}
 		
 		
-		Color col = Color.white;
 		// PingPong(t*1.4, 0.5) stays in 0..0.5, so the text pulses between white and mid-grey and
 		// never reaches black.
-		col = Color.Lerp(Color.white, Color.black, Mathf.PingPong(Time.time * 1.4f, 0.5f));
+		Color col = Color.Lerp(Color.white, Color.black, Mathf.PingPong(Time.time * 1.4f, 0.5f));
 		GUI.skin.textField.normal.textColor = col;
 		playerName = GUI.TextField(new Rect (Screen.width / 2 - 125,Screen.height - 110, 250, 40), playerName);
 		

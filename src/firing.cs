@@ -46,7 +46,7 @@ public class firing : MonoBehaviour {
 				}
 				else
 				{
-					timeToFire+=1*Time.deltaTime;
+					timeToFire+=Time.deltaTime;
 				}
 			}
 			else
