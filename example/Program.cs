@@ -35,7 +35,7 @@ public static class Program
 
 	static void Race(GameObject car)
 	{
-		Console.WriteLine($"  car z {car.transform.position.z:0.0} x {car.transform.position.x:0.00}, rocket {GameObject.Find("rocket") != null}, shield {Player.shield}, sound {car.audio.clip?.name}, health {carCollision.carDameg}, time {gameManager.timerM}:{gameManager.timerS}, score {gameManager.score}, coins {gameManager.coins}, dead {carCollision.carDead}");
+		Console.WriteLine($"  car z {car.transform.position.z:0.0} x {car.transform.position.x:0.00}, rocket {GameObject.Find("rocket") != null}, shield {Player.shield}, sound {car.audio.clip?.name}, health {carCollision.carHealth}, time {gameManager.timerM}:{gameManager.timerS}, score {gameManager.score}, coins {gameManager.coins}, dead {carCollision.carDead}");
 	}
 
 	public static void Main(string[] args)

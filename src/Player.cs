@@ -10,7 +10,7 @@ public class Player : MonoBehaviour {
 	public GameObject shieldObj;
 	float shieldTime;
 	public static bool shield;
-	Vector3 myPos;
+	Vector3 movement;
 	public static float speed=6f;
 	Vector3 smoothSideMov;
 	public static bool dead=false;
@@ -23,7 +23,7 @@ public class Player : MonoBehaviour {
 	public Transform policePrefab;
 	Vector3 polPos;
 	public float policeTime;
-	float zzz=1;
+	float forwardSpeed=1;
 	
 	/// <summary>
 	/// Resets the static dead flag, which otherwise carries over from the previous race because
@@ -33,8 +33,8 @@ public class Player : MonoBehaviour {
 	{
 		mode = PlayerPrefs.GetInt("mode");
 		dead = false;
-		myPos.z = speed;
-		zzz = speed;
+		movement.z = speed;
+		forwardSpeed = speed;
 		
 
 	}
@@ -97,15 +97,15 @@ public class Player : MonoBehaviour {
 			if(Application.platform != RuntimePlatform.Android )
 			{
 
-				transform.Translate(myPos*Time.deltaTime);
+				transform.Translate(movement*Time.deltaTime);
 				if(Input.GetKey(KeyCode.UpArrow))
 				{
 					rocket.SetActiveRecursively(true);
 					policeTime=3;
-					// Eases zzz toward 9 while boosting. Releasing the key sets it straight back
+					// Eases forwardSpeed toward 9 while boosting. Releasing the key sets it straight back
 					// to the base speed with no ease-out.
-					zzz = Mathf.Lerp (zzz,9,Time.deltaTime*1.2f);
-					myPos.z = zzz;
+					forwardSpeed = Mathf.Lerp (forwardSpeed,9,Time.deltaTime*1.2f);
+					movement.z = forwardSpeed;
 					audio.clip = highSpeed;
 					if(!audio.isPlaying)
 					{
@@ -119,8 +119,8 @@ public class Player : MonoBehaviour {
 					{
 						policeTime-=Time.deltaTime;
 					}
-					zzz = speed;
-					myPos.z = speed;
+					forwardSpeed = speed;
+					movement.z = speed;
 					audio.clip = normalSpeed;
 					if(!audio.isPlaying)
 					{
@@ -136,16 +136,16 @@ public class Player : MonoBehaviour {
 				{
 					if(transform.position.x>-0.9f)
 					{
-					myPos.x = Input.GetAxis("Horizontal");
+					movement.x = Input.GetAxis("Horizontal");
 					}
 				}
 				if(transform.position.x>0.9f)
 				{
-					myPos.x=-1;
+					movement.x=-1;
 				}
 				if(transform.position.x<-0.9f)
 				{
-					myPos.x=1;
+					movement.x=1;
 				}
 
 
@@ -154,13 +154,13 @@ public class Player : MonoBehaviour {
 			else
 			{
 				
-				transform.Translate(myPos*Time.deltaTime);
+				transform.Translate(movement*Time.deltaTime);
 				if(accelPad.IsFingerDown())
 				{
 					rocket.SetActiveRecursively(true);
 					policeTime=3;
-					zzz = Mathf.Lerp (zzz,9,Time.deltaTime*1.2f);
-					myPos.z = zzz;
+					forwardSpeed = Mathf.Lerp (forwardSpeed,9,Time.deltaTime*1.2f);
+					movement.z = forwardSpeed;
 					audio.clip = highSpeed;
 					if(!audio.isPlaying)
 					{
@@ -174,8 +174,8 @@ public class Player : MonoBehaviour {
 					{
 						policeTime-=Time.deltaTime;
 					}
-					zzz = speed;
-					myPos.z = speed;
+					forwardSpeed = speed;
+					movement.z = speed;
 					audio.clip = normalSpeed;
 					if(!audio.isPlaying)
 					{
@@ -189,16 +189,16 @@ public class Player : MonoBehaviour {
 				{
 					if(transform.position.x>-0.9f)
 					{
-						myPos.x=moveHorizontal*3.5f;
+						movement.x=moveHorizontal*3.5f;
 					}
 				}
 				if(transform.position.x>0.9f)
 				{
-					myPos.x=-1;
+					movement.x=-1;
 				}
 				if(transform.position.x<-0.9f)
 				{
-					myPos.x=1;
+					movement.x=1;
 				}
 
 

@@ -2,29 +2,29 @@ using UnityEngine;
 
 public class Traffic : MonoBehaviour {
 	float speed=5;
-	Vector3 myPos;
+	Vector3 movement;
 	float lineTimeOut=10f;
 	int currentLine;
-	bool chnageLine;
+	bool changeLine;
+	int bonus=10;
+	public GameObject smoke;
 	/// <summary>
 	/// For example, with bullet at 3 it takes four fire hits to destroy this car: the first three
 	/// each use up one.
 	/// </summary>
-	int bonus=10;
-	public GameObject smoke;
 	int bullet=3;
 	bool hitted;
 	
 	void Start()
 	{
-		myPos.z = speed;
+		movement.z = speed;
 		
 	}
 	void LateUpdate()
 	{
 		if(!hitted)
 		{
-		transform.Translate(myPos*Time.deltaTime);
+		transform.Translate(movement*Time.deltaTime);
 		}
 	}
 	void OnCollisionEnter(Collision col)

@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 
 public class carCollision : MonoBehaviour {
-	public static float carDameg = 30f;
+	public static float carHealth = 30f;
 	Vector3 thisPos;
 	public GameObject explosion;
 	public AudioClip explosionSnd;
@@ -18,7 +18,7 @@ public class carCollision : MonoBehaviour {
 		sleepVelocity = false;
 		// Health starts at 140. Each call to minus takes away 28, and the car dies below 5, so
 		// five hits are fatal.
-		carDameg = 140f;
+		carHealth = 140f;
 		carDead=false;
 		// Resets pause and timeScale, which could still be set from the previous scene.
 		gameManager.pause=false;
@@ -46,7 +46,7 @@ public class carCollision : MonoBehaviour {
 		}
 		if(obj.gameObject.CompareTag("heart"))
 		{
-			carDameg = 140f;
+			carHealth = 140f;
 			Destroy(obj.gameObject);
 		}
 		if(obj.gameObject.CompareTag("coin"))
@@ -75,7 +75,7 @@ public class carCollision : MonoBehaviour {
 		// collisions.
 		if( mode == 2 || mode == 0)
 		{
-		if(carDameg<5 && !carDead)
+		if(carHealth<5 && !carDead)
 		{
 			carDead = true;
 			StartCoroutine("minus");
@@ -102,7 +102,7 @@ public class carCollision : MonoBehaviour {
 		if(obj.gameObject.CompareTag("police"))
 		{
 			// Being caught by the police is an instant loss, whatever the shield or health.
-			carDameg = 0;
+			carHealth = 0;
 			carDead = true;
 			StartCoroutine("minus");
 		}
@@ -151,7 +151,7 @@ public class carCollision : MonoBehaviour {
 		Application.LoadLevel("endGame");
 		}
 		// This runs whether or not the car is dead.
-		carDameg-=28;
+		carHealth-=28;
 	}
 	void OnGUI()
 	{

@@ -9,7 +9,7 @@ public class closing : MonoBehaviour {
 	// Use this for initialization
 	void Start () 
 	{
-		StartCoroutine("dildil");
+		StartCoroutine("showExit");
 	}
 	
 	void OnGUI () 
@@ -29,7 +29,7 @@ public class closing : MonoBehaviour {
 	/// <summary>
 	/// After 8 seconds, hides both loading objects and enables the exit button.
 	/// </summary>
-	IEnumerator dildil()
+	IEnumerator showExit()
 	{
 		yield return new WaitForSeconds(8);
 		exit = true;

@@ -4,8 +4,8 @@ public class credits : MonoBehaviour {
 
 	public GUISkin skin;
 	public string levelName;
-	bool FTS;
-	string FTSL=string.Empty;
+	bool firstRace;
+	string firstRaceLevel=string.Empty;
 	public Texture bg;
 	
 	
@@ -15,23 +15,23 @@ public class credits : MonoBehaviour {
 		{
 			// bool.Parse throws unless "FTS" holds "True" or "False", so it must be set before
 			// "help" opens.
-			FTS = bool.Parse(PlayerPrefs.GetString("FTS"));
-			if(FTS)
+			firstRace = bool.Parse(PlayerPrefs.GetString("FTS"));
+			if(firstRace)
 			{			
 				int md = PlayerPrefs.GetInt("mode");
-				// Uses the same mode codes as chooseRace. Any other value leaves FTSL empty.
+				// Uses the same mode codes as chooseRace. Any other value leaves firstRaceLevel empty.
 				switch(md)
 				{
 				case 0:
-					FTSL = "motoRacing";
+					firstRaceLevel = "motoRacing";
 					break;
 					
 				case 1:
-					FTSL = "motoRacingKid";
+					firstRaceLevel = "motoRacingKid";
 					break;
 					
 				case 2:
-					FTSL = "policeMode";
+					firstRaceLevel = "policeMode";
 					break;
 				}
 			}
@@ -50,9 +50,9 @@ public class credits : MonoBehaviour {
 			}
 			else
 			{			
-				if(FTS)
+				if(firstRace)
 				{
-					Application.LoadLevel(FTSL);
+					Application.LoadLevel(firstRaceLevel);
 				}
 				else
 				{
@@ -73,9 +73,9 @@ public class credits : MonoBehaviour {
 
 		if(GUI.Button(new Rect(30,Screen.height-60,250,60),string.Empty))
 		{
-			if(FTS)
+			if(firstRace)
 			{
-				Application.LoadLevel(FTSL);
+				Application.LoadLevel(firstRaceLevel);
 			}
 			else
 			{

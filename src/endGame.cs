@@ -22,9 +22,9 @@ public class endGame : MonoBehaviour {
 	string comeFrom;
 	string playerName; 
 	float xp,gotXP;
-	int nextLevel = 2000,level,currentLevel;
+	int scorePerLevel = 2000,level,neededScore;
 	int score,coins,highScore,bonus,timerM,timerS;
-	int score2,coins2,highScore2,bonus2;
+	int shownScore,shownCoins,shownHighScore,shownBonus;
 	
 	void Start()
 	{
@@ -72,10 +72,10 @@ public class endGame : MonoBehaviour {
 		}
 		if(level==1)
 		{
-			currentLevel = 4000;
+			neededScore = 4000;
 			// Integer division happens before the result becomes a float. Score 2500 at 4000
 			// needed gives 250000/4000 = 62 percent.
-			gotXP = (score*100)/currentLevel;
+			gotXP = (score*100)/neededScore;
 			
 			// On reaching 100 the level rises and xp is stored as exactly 100.
 			if(gotXP+xp>=100)
@@ -92,8 +92,8 @@ public class endGame : MonoBehaviour {
 		{
 			// Need is level*2000+2000: 8000 at level 3. At level 1 this also gives 4000, the same
 			// as the branch above.
-			currentLevel = level*nextLevel+2000;
-		    gotXP = (score*100)/currentLevel;
+			neededScore = level*scorePerLevel+scorePerLevel;
+		    gotXP = (score*100)/neededScore;
 			
 			if(gotXP+xp>=100)
 			{
@@ -137,42 +137,42 @@ public class endGame : MonoBehaviour {
 		// Counts up by 1% of the target (at least 1) per frame, so it animates over about 100
 		// frames. Score 250 steps by 2, and the else branch snaps any overshoot back to the
 		// target.
-		if(score2 < score)
+		if(shownScore < score)
 		{
-			score2 += Mathf.Max(1, score/100);
+			shownScore += Mathf.Max(1, score/100);
 		}
 
 		else
 		{
-			score2 = score;
+			shownScore = score;
 		}
 			
-		if(coins2 < coins)
+		if(shownCoins < coins)
 		{
-			coins2 += Mathf.Max(1, coins/100);
+			shownCoins += Mathf.Max(1, coins/100);
 		}
 		else
 		{
-			coins2 = coins;
+			shownCoins = coins;
 		}
 		
-		if(highScore2 < highScore)
+		if(shownHighScore < highScore)
 		{
-			highScore2 += Mathf.Max(1, highScore/100);
+			shownHighScore += Mathf.Max(1, highScore/100);
 		}
 		else
 		{
-			highScore2 = highScore;
+			shownHighScore = highScore;
 		}
 		
-		if(bonus2 < bonus)
+		if(shownBonus < bonus)
 		{
 			// Steps by a fixed 5 per frame rather than by a percentage.
-			bonus2 += 5;
+			shownBonus += 5;
 		}
 		else
 		{
-			bonus2 = bonus;
+			shownBonus = bonus;
 		}
 		
 	}
@@ -192,9 +192,9 @@ public class endGame : MonoBehaviour {
 
 
 		GUI.Box(new Rect(sw/8f,sh/6.82f,sw/3f,sh/12),"Score: ");
-		GUI.Box(new Rect(sw/1.8f,sh/6.82f,sw/3f,sh/12),string.Empty+score2,detailsStyle);
+		GUI.Box(new Rect(sw/1.8f,sh/6.82f,sw/3f,sh/12),string.Empty+shownScore,detailsStyle);
 		GUI.Box(new Rect(sw/8f,sh/4.2f,sw/3f,sh/12),"Coins: ");
-		GUI.Box(new Rect(sw/1.8f,sh/4.2f,sw/3f,sh/12),string.Empty+coins2,detailsStyle);
+		GUI.Box(new Rect(sw/1.8f,sh/4.2f,sw/3f,sh/12),string.Empty+shownCoins,detailsStyle);
 		
 		GUI.Box(new Rect(sw/8f,sh/3.02f,sw/3f,sh/12),"Time: ");
 		// Seconds are not zero-padded: 1 min 5 s shows "1 : 5".

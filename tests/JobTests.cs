@@ -220,11 +220,11 @@ public class JobTests : GameTest
 		Engine.Frame(0.1f);
 		Assert.NotNull(Find("shield bubble"));
 		Hit("traffic2");
-		Assert.Equal(140, carCollision.carDameg);
+		Assert.Equal(140, carCollision.carHealth);
 		Engine.Frame(0.1f, 50);
 		Assert.Null(Find("shield bubble"));
 		Hit("traffic3");
-		Assert.Equal(112, carCollision.carDameg);
+		Assert.Equal(112, carCollision.carHealth);
 	}
 
 	[Fact]

@@ -27,7 +27,7 @@ public class RuleTests : GameTest
 		Scenes.Body("police car", "police");
 		Hit("police car");
 		Assert.True(carCollision.carDead);
-		Assert.Equal(0, carCollision.carDameg);
+		Assert.Equal(0, carCollision.carHealth);
 	}
 
 	[Fact]
@@ -37,9 +37,9 @@ public class RuleTests : GameTest
 		GameObject car = Find("PlayerCar"), coin = Find("coin");
 		Hit("rock");
 		Hit("traffic2");
-		Assert.Equal(84, carCollision.carDameg);
+		Assert.Equal(84, carCollision.carHealth);
 		car.SendMessage("OnTriggerEnter", Find("heart").collider);
-		Assert.Equal(140, carCollision.carDameg);
+		Assert.Equal(140, carCollision.carHealth);
 		car.SendMessage("OnTriggerEnter", Find("changeLap").collider);
 		Assert.Equal(1, gameManager.lapNum);
 
